@@ -366,6 +366,7 @@ namespace AddonsDuck
         {
             var copyright = ConfigurationManager.AppSettings["copyright"].ToString();
             this.Text += copyright == "1" ? "          by示例用户@示例服务器" : "";
+            this.baseUrl = System.Configuration.ConfigurationManager.AppSettings["baseUrl"].ToString();
             this.txt_wowpath.Text = System.Configuration.ConfigurationManager.AppSettings["wowPath"].ToString();
             this.addonPath = System.Configuration.ConfigurationManager.AppSettings["addonPath"].ToString();
             this.autounzip = System.Configuration.ConfigurationManager.AppSettings["autounzip"].ToString();
