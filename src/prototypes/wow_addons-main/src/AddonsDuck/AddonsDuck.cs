@@ -234,10 +234,10 @@ namespace AddonsDuck
                 switch (gameVersionFlavor)
                 {
                     case "wow_classic":
-                        addonPath = d.FullName + "\\_classic_\\Interface\\AddOns";
+                        addonPath = d.FullName + "/_classic_/Interface/AddOns";
                         break;
                     case "wow_retail":
-                        addonPath = d.FullName + "\\_retail_\\Interface\\AddOns";
+                        addonPath = d.FullName + "/_retail_/Interface/AddOns";
                         break;
                 }
 
@@ -288,7 +288,7 @@ namespace AddonsDuck
                 var fileName = Path.GetFileName(grid_addons.CurrentRow.Cells["fileName"].Value.ToString());
                 string url = grid_addons.CurrentRow.Cells["downloadUrl"].Value.ToString();
                 tls_progressbar.Visible = true;
-                DownloadZip(url, "addons\\", fileName, this.tls_progressbar, this.tls_lable);
+                DownloadZip(url, "addons/", fileName, this.tls_progressbar, this.tls_lable);
                 if (autounzip == "1")
                 {
                     Unzip(fileName, addonPath, this.tls_progressbar, this.tls_lable);
@@ -403,7 +403,7 @@ namespace AddonsDuck
 
         private void Unzip(string fileName, string targetFolder, ToolStripProgressBar prog, ToolStripLabel lable)
         {
-            using (var zipFile = ZipFile.Read("addons\\" + fileName))
+            using (var zipFile = ZipFile.Read("addons/" + fileName))
             {
                 if (prog != null)
                 {
@@ -506,9 +506,9 @@ namespace AddonsDuck
                 var addonId = row.Cells["id"].Value.ToString();
                 if (!String.IsNullOrEmpty(row.Cells["iconurl"].Value.ToString()))
                 {
-                    if (System.IO.File.Exists("icons\\" + addonId))
+                    if (System.IO.File.Exists("icons/" + addonId))
                     {
-                        Image source = Image.FromFile("icons\\" + addonId);
+                        Image source = Image.FromFile("icons/" + addonId);
                         row.Cells["icon"].Value = source;
                     }
                     else
@@ -691,10 +691,10 @@ namespace AddonsDuck
             switch (gameVersionFlavor)
             {
                 case "wow_classic":
-                    addonPath = txt_wowpath.Text + "\\_classic_\\Interface\\AddOns";
+                    addonPath = txt_wowpath.Text + "/_classic_/Interface/AddOns";
                     break;
                 case "wow_retail":
-                    addonPath = txt_wowpath.Text + "\\_retail_\\Interface\\AddOns";
+                    addonPath = txt_wowpath.Text + "/_retail_/Interface/AddOns";
                     break;
             }
 
@@ -712,7 +712,7 @@ namespace AddonsDuck
             if ((e.Error == null) && (!e.Cancelled))
             {
                 DownloadIcon(e.Result, int.Parse(this.grid_addons.Rows[(int)e.UserState].Cells["id"].Value.ToString()));
-                grid_addons.Rows[(int)e.UserState].Cells["icon"].Value = e.Result;
+                grid_addons.Rows[(int)e.UserState].Cells["icon"].Value = Image.FromStream(new MemoryStream(e.Result));
             }
 
         }
@@ -724,7 +724,7 @@ namespace AddonsDuck
                 Directory.CreateDirectory("icons");
             }
 
-            image.Save("icons\\" + addonid.ToString());
+            image.Save("icons/" + addonid.ToString());
             image.Dispose();
         }
         #endregion
