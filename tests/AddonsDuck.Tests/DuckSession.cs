@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AddonsDuck.Tests
+{
+    /// <summary>
+    /// The real form, loaded against the addons service stand-in, in a scratch working folder and game folder.
+    /// </summary>
+    sealed class DuckSession : IDisposable
+    {
+        static readonly string baseUrl = new AddonsService.AddonsService(
+            Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "addons.json")).Start();
+
+        readonly string scratch = Path.Combine(Path.GetTempPath(), "duck-" + Guid.NewGuid().ToString("N"));
+        readonly string oldDirectory = Environment.CurrentDirectory;
+
+        public readonly AddonsDuck Form;
+
+        /// <summary>
+        /// The texts of the message boxes that opened, each closed as soon as it was seen.
+        /// </summary>
+        public readonly List<string> Messages = new List<string>();
+
+        readonly Timer closer = new Timer { Interval = 50 };
+
+        /// <param name="prepare">Runs on the game folder before the form loads.</param>
+        /// <param name="waitForListing">Whether to wait for the first listing.</param>
+        public DuckSession(Action<string> prepare = null, bool waitForListing = true)
+        {
+            Directory.CreateDirectory(AddOns("_classic_"));
+            Directory.CreateDirectory(AddOns("_retail_"));
+            File.WriteAllText(Path.Combine(GameFolder, "World of Warcraft Launcher.exe"), "");
+            Directory.CreateDirectory(Path.Combine(scratch, "work"));
+            Environment.CurrentDirectory = Path.Combine(scratch, "work");
+            prepare?.Invoke(GameFolder);
+            Settings("baseUrl", baseUrl, "wowPath", GameFolder);
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            closer.Tick += (sender, e) => CloseMessageBoxes();
+            closer.Start();
+            Form = new AddonsDuck();
+            Form.Show();
+            if (waitForListing)
+            {
+                PumpUntil(() => Names.Length > 0, "the first listing");
+            }
+        }
+
+        public string GameFolder => Path.Combine(scratch, "wow");
+
+        public DataGridView Grid => Field<DataGridView>("grid_addons");
+
+        public string[] Names => Grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["name"].Value).ToArray();
+
+        public string AddOns(string flavor) => Path.Combine(GameFolder, flavor, "Interface", "AddOns");
+
+        public DataGridViewRow Row(string name) => Grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["name"].Value == name);
+
+        public T Field<T>(string name) =>
+            (T)typeof(AddonsDuck).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+        /// <summary>
+        /// Calls a private handler of the form.
+        /// </summary>
+        public void Call(string handler, object sender, EventArgs e) =>
+            typeof(AddonsDuck).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new[] { sender, e });
+
+        /// <summary>
+        /// Runs the message loop until the condition holds, failing after a deadline.
+        /// </summary>
+        public static void PumpUntil(Func<bool> done, string what)
+        {
+            var deadline = DateTime.Now.AddSeconds(20);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < deadline, "timed out waiting for " + what);
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>
+        /// Writes settings, keys and values in turn, into the config file that the form reads.
+        /// </summary>
+        public static void Settings(params string[] keysAndValues)
+        {
+            var config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            for (var i = 0; i < keysAndValues.Length; i += 2)
+            {
+                config.AppSettings.Settings[keysAndValues[i]].Value = keysAndValues[i + 1];
+            }
+
+            config.Save();
+            ConfigurationManager.RefreshSection("appSettings");
+
+            // Mono's RefreshSection reloads nothing: drop the configuration that its config system keeps.
+            var system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)?.GetValue(null);
+            system?.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(system, null);
+        }
+
+        void CloseMessageBoxes()
+        {
+            foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                // Mono's message box draws its text itself: no control holds it.
+                Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                box.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            closer.Dispose();
+            Form.Close();
+            Form.Dispose();
+            Environment.CurrentDirectory = oldDirectory;
+            Directory.Delete(scratch, true);
+        }
+    }
+}
