@@ -149,6 +149,8 @@ namespace AddonsService
                 body = new byte[0];
             }
 
+            // a fresh connection each request: Mono's client may reuse one that this listener has dropped
+            response.KeepAlive = false;
             response.ContentLength64 = body.Length;
             response.OutputStream.Write(body, 0, body.Length);
             response.Close();
