@@ -34,8 +34,7 @@ namespace AddonsDuck.Tests
         readonly Timer closer = new Timer { Interval = 50 };
 
         /// <param name="prepare">Runs on the game folder before the form loads.</param>
-        /// <param name="waitForListing">Whether to wait for the first listing.</param>
-        public DuckSession(Action<string> prepare = null, bool waitForListing = true)
+        public DuckSession(Action<string> prepare = null)
         {
             Directory.CreateDirectory(AddOns("_classic_"));
             Directory.CreateDirectory(AddOns("_retail_"));
@@ -49,10 +48,7 @@ namespace AddonsDuck.Tests
             closer.Start();
             Form = new AddonsDuck();
             Form.Show();
-            if (waitForListing)
-            {
-                PumpUntil(() => Names.Length > 0, "the first listing");
-            }
+            PumpUntil(() => Names.Length > 0, "the first listing");
         }
 
         public string GameFolder => Path.Combine(scratch, "wow");
@@ -73,6 +69,50 @@ namespace AddonsDuck.Tests
         /// </summary>
         public void Call(string handler, object sender, EventArgs e) =>
             typeof(AddonsDuck).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new[] { sender, e });
+
+        /// <summary>
+        /// Clicks the 下载 cell of an addon's row.
+        /// </summary>
+        public void Download(string name)
+        {
+            Grid.CurrentCell = Row(name).Cells["name"];
+            Call("grid_addons_CellContentClick", Grid, new DataGridViewCellEventArgs(Grid.Columns["op"].Index, Row(name).Index));
+        }
+
+        /// <summary>
+        /// Clicks 设置wow路径 and, in the folder dialog, opens the folders down to the path, selects it and presses OK.
+        /// </summary>
+        public void ChooseGameFolder(string path)
+        {
+            using (var chooser = new Timer { Interval = 50 })
+            {
+                chooser.Tick += (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Browse For Folder");
+                    if (dialog == null)
+                    {
+                        return;
+                    }
+
+                    chooser.Stop();
+                    var tree = dialog.Controls.OfType<TreeView>().Single();
+                    var node = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "My Computer");
+                    var folder = "";
+                    foreach (var part in path.Split('/'))
+                    {
+                        folder = folder + part;
+                        node.Expand();
+                        node = node.Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == (folder == "" ? "/" : folder));
+                        folder = folder + "/";
+                    }
+
+                    tree.SelectedNode = node;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                };
+                chooser.Start();
+                Field<ToolStripButton>("btn_choicewowPath").PerformClick();
+            }
+        }
 
         /// <summary>
         /// Runs the message loop until the condition holds, failing after a deadline.
@@ -119,6 +159,8 @@ namespace AddonsDuck.Tests
 
         public void Dispose()
         {
+            // Under Mono, a form closed while its icons still download leaves the service's connections taken.
+            PumpUntil(() => Grid.Rows.Cast<DataGridViewRow>().All(r => (string)r.Cells["iconurl"].Value == "" || File.Exists("icons/" + r.Cells["id"].Value)), "the icons");
             closer.Dispose();
             Form.Close();
             Form.Dispose();
