@@ -77,6 +77,7 @@ namespace AddonsDuck.Tests
             using (var duck = new DuckSession())
             {
                 var box = duck.Field<ToolStripTextBox>("txt_searchfilter");
+                Assert.True(box.TextBox.Width >= 100, "the search box is too narrow to type in");
                 box.Text = "meter";
                 duck.Call("txt_searchfilter_KeyPress", box, new KeyPressEventArgs('\r'));
                 DuckSession.PumpUntil(() => duck.Names.SequenceEqual(new[] { "Damage Meter", "Threat Meter" }), "the matching addons");

@@ -168,6 +168,7 @@ namespace AddonsDuck
             // 
             // txt_searchfilter
             // 
+            this.txt_searchfilter.TextBox.MinimumSize = new System.Drawing.Size(200, 0);
             this.txt_searchfilter.BackColor = System.Drawing.SystemColors.Window;
             this.txt_searchfilter.Name = "txt_searchfilter";
             this.txt_searchfilter.Size = new System.Drawing.Size(200, 45);
