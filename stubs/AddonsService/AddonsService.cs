@@ -44,30 +44,25 @@ namespace AddonsService
         }
 
         /// <summary>
-        /// Runs the stand-in until it is stopped: AddonsService.exe [port], on 127.0.0.1 (a free port by default).
+        /// Runs the stand-in on a free port of 127.0.0.1, printing its address, until the process is ended.
         /// </summary>
-        /// <param name="args">The port.</param>
-        public static void Main(string[] args)
+        public static void Main()
         {
             var service = new AddonsService(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "addons.json"));
-            Console.WriteLine(service.Start(args.Length > 0 ? int.Parse(args[0]) : 0));
+            Console.WriteLine(service.Start());
             Thread.Sleep(Timeout.Infinite);
         }
 
         /// <summary>
-        /// Starts serving on 127.0.0.1.
+        /// Starts serving on a free port of 127.0.0.1.
         /// </summary>
-        /// <param name="port">The port, 0 for a free one.</param>
         /// <returns>The base url.</returns>
-        public string Start(int port = 0)
+        public string Start()
         {
-            if (port == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
 
             var baseUrl = "http://127.0.0.1:" + port;
             listener.Prefixes.Add(baseUrl + "/");
@@ -77,15 +72,7 @@ namespace AddonsService
         }
 
         /// <summary>
-        /// Stops serving.
-        /// </summary>
-        public void Stop()
-        {
-            listener.Close();
-        }
-
-        /// <summary>
-        /// Answers requests until the listener closes.
+        /// Answers requests for as long as the listener runs.
         /// </summary>
         private void Serve()
         {
