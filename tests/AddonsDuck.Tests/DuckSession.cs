@@ -65,10 +65,10 @@ namespace AddonsDuck.Tests
             (T)typeof(AddonsDuck).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
 
         /// <summary>
-        /// Calls a private handler of the form.
+        /// Calls a private method of the form.
         /// </summary>
-        public void Call(string handler, object sender, EventArgs e) =>
-            typeof(AddonsDuck).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, new[] { sender, e });
+        public object Call(string method, params object[] arguments) =>
+            typeof(AddonsDuck).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, arguments);
 
         /// <summary>
         /// Clicks the 下载 cell of an addon's row.

@@ -3,6 +3,7 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -147,6 +148,17 @@ namespace AddonsDuck.Tests
 
                 duck.Field<ToolStripButton>("btn_reload").PerformClick();
                 DuckSession.PumpUntil(() => (duck.Row("Auctioneer Duck").Cells["icon"].Value as Image)?.Width == 3, "the saved icon");
+
+                // The second page shown and left before its icons arrive: they are saved under their own addons.
+                var firstPage = duck.Field<string>("jsonAddons");
+                var secondPage = (Task<string>)duck.Call("AddonSearch", 0, 20, "wow_classic", 20, "");
+                DuckSession.PumpUntil(() => secondPage.IsCompleted, "the second page");
+                duck.Call("FilterAddons", secondPage.Result);
+                duck.Call("showAddons");
+                duck.Call("FilterAddons", firstPage);
+                duck.Call("showAddons");
+                DuckSession.PumpUntil(() => Directory.GetFiles("icons").Length == withIcons.Count + 6, "the second page's icons");
+                Assert.Equal(3, ((Image)duck.Row("Auctioneer Duck").Cells["icon"].Value).Width);
             }
         }
 

@@ -519,7 +519,7 @@ namespace AddonsDuck
                                 new DownloadDataCompletedEventHandler(wc_DownloadDataCompleted);
                             wc.DownloadDataAsync(
                                 new Uri(row.Cells["iconurl"].Value.ToString()),
-                                row.Index);
+                                addonId);
                         }
                     }
                 }
@@ -711,8 +711,14 @@ namespace AddonsDuck
         {
             if ((e.Error == null) && (!e.Cancelled))
             {
-                DownloadIcon(e.Result, int.Parse(this.grid_addons.Rows[(int)e.UserState].Cells["id"].Value.ToString()));
-                grid_addons.Rows[(int)e.UserState].Cells["icon"].Value = Image.FromStream(new MemoryStream(e.Result));
+                DownloadIcon(e.Result, int.Parse((string)e.UserState));
+                foreach (DataGridViewRow row in grid_addons.Rows)
+                {
+                    if (row.Cells["id"].Value.ToString() == (string)e.UserState)
+                    {
+                        row.Cells["icon"].Value = Image.FromStream(new MemoryStream(e.Result));
+                    }
+                }
             }
 
         }
