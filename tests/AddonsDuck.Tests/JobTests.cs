@@ -3,6 +3,9 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
@@ -167,6 +170,26 @@ namespace AddonsDuck.Tests
         {
             using (var duck = new DuckSession())
             {
+                // first from a service that closes the connection halfway through the zip, then again from the real one
+                var url = (string)duck.Row("Auctioneer Duck").Cells["downloadUrl"].Value;
+                var zip = new WebClient().DownloadData(url);
+                var cut = new TcpListener(IPAddress.Loopback, 0);
+                cut.Start();
+                Task.Run(() =>
+                {
+                    using (var client = cut.AcceptTcpClient())
+                    {
+                        var stream = client.GetStream();
+                        stream.Read(new byte[4096], 0, 4096);
+                        var head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + zip.Length + "\r\n\r\n");
+                        stream.Write(head, 0, head.Length);
+                        stream.Write(zip, 0, zip.Length / 2);
+                    }
+                });
+                duck.Row("Auctioneer Duck").Cells["downloadUrl"].Value = "http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/cut.zip";
+                Assert.ThrowsAny<Exception>(() => duck.Download("Auctioneer Duck"));
+                cut.Stop();
+                duck.Row("Auctioneer Duck").Cells["downloadUrl"].Value = url;
                 duck.Download("Auctioneer Duck");
                 Assert.True(File.Exists("addons/AuctioneerDuck-8.2.1-wow_classic.zip"));
                 var toc = File.ReadAllText(Path.Combine(duck.AddOns("_classic_"), "AuctioneerDuck/AuctioneerDuck.toc"));

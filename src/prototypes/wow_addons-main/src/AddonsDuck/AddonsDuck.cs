@@ -325,7 +325,7 @@ namespace AddonsDuck
                 }
 
                 Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(path + filename, FileMode.Create);
+                Stream so = new FileStream(path + filename + ".part", FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
                 int osize = st.Read(by, 0, (int)by.Length);
@@ -350,6 +350,10 @@ namespace AddonsDuck
                 prog.Value = 0;
                 so.Close();
                 st.Close();
+                if (totalDownloadedByte == totalBytes)
+                {
+                    File.Move(path + filename + ".part", path + filename);
+                }
             }
             catch (Exception)
             {
