@@ -62,6 +62,8 @@ namespace AddonsDuck.Tests
             using (var duck = new DuckSession())
             {
                 var flavor = duck.Field<ToolStripComboBox>("cbb_gameVersionFlavor");
+                duck.Field<ToolStripButton>("btn_nextpage").PerformClick();
+                DuckSession.PumpUntil(() => duck.Names.FirstOrDefault() == "Guild Roster Plus", "the second page");
                 flavor.SelectedItem = "wow_retail";
                 DuckSession.PumpUntil(() => duck.Names.Contains("Gold Tracker"), "the retail addons");
                 Assert.DoesNotContain("Chat Tabs", duck.Names);
@@ -72,6 +74,8 @@ namespace AddonsDuck.Tests
                 DuckSession.PumpUntil(() => duck.Names.SequenceEqual(FirstClassicPage), "the classic addons");
                 Assert.Equal("AuctioneerDuck-8.2.1-wow_classic.zip", duck.Row("Auctioneer Duck").Cells["fileName"].Value);
                 Assert.Equal(duck.AddOns("_classic_"), duck.Field<string>("addonPath"));
+                duck.Field<ToolStripButton>("btn_nextpage").PerformClick();
+                DuckSession.PumpUntil(() => duck.Names.FirstOrDefault() == "Guild Roster Plus", "the second page again");
             }
         }
 
@@ -114,6 +118,8 @@ namespace AddonsDuck.Tests
                 duck.Field<ToolStripButton>("btn_reload").PerformClick();
                 DuckSession.PumpUntil(() => duck.Names.SequenceEqual(FirstClassicPage), "the first page");
                 Assert.True((bool)duck.Row("Auctioneer Duck").Cells["islocal"].Value);
+                duck.Field<ToolStripButton>("btn_nextpage").PerformClick();
+                DuckSession.PumpUntil(() => duck.Names.FirstOrDefault() == "Guild Roster Plus", "the second page again");
             }
         }
 

@@ -538,6 +538,7 @@ namespace AddonsDuck
         private async void btn_reload_Click(object sender, EventArgs e)
         {
             _addonsDisplay = null;
+            index = 0;
             jsonAddons = await AddonSearch(categoryid, 0, gameVersionFlavor, pagesize);
             if (String.IsNullOrEmpty(jsonAddons))
             {
@@ -702,6 +703,7 @@ namespace AddonsDuck
                     break;
             }
 
+            index = 0;
             jsonAddons = await AddonSearch(categoryid, 0, gameVersionFlavor, pagesize, "");
             if (String.IsNullOrEmpty(jsonAddons))
             {
