@@ -43,10 +43,11 @@ namespace AddonsDuck.Tests
             Environment.CurrentDirectory = Path.Combine(scratch, "work");
             prepare?.Invoke(GameFolder);
             Settings("baseUrl", baseUrl, "wowPath", GameFolder);
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             closer.Tick += (sender, e) => CloseMessageBoxes();
             closer.Start();
             Form = new AddonsDuck();
+            // set after the form is made: its making installs Windows Forms' own
+            SynchronizationContext.SetSynchronizationContext(new FormContext());
             Form.Show();
             PumpUntil(() => Names.Length > 0, "the first listing");
         }
@@ -154,6 +155,34 @@ namespace AddonsDuck.Tests
                 // Mono's message box draws its text itself: no control holds it.
                 Messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                 box.Close();
+            }
+        }
+
+        /// <summary>
+        /// The form's context, but for the continuations of Mono's own System.Net code, which run where they are posted:
+        /// Mono's HttpWebRequest awaits without ConfigureAwait(false), so LoadCategory's synchronous request on the form's
+        /// thread now and then waited for ever for a continuation posted to that same thread.
+        /// </summary>
+        sealed class FormContext : SynchronizationContext
+        {
+            readonly WindowsFormsSynchronizationContext form = new WindowsFormsSynchronizationContext();
+
+            public override void Send(SendOrPostCallback callback, object state) => form.Send(callback, state);
+
+            public override SynchronizationContext CreateCopy() => this;
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                var runner = (state as Action)?.Target;
+                var machine = runner?.GetType().GetField("m_stateMachine", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(runner);
+                if (machine?.GetType().Namespace == "System.Net")
+                {
+                    callback(state);
+                }
+                else
+                {
+                    form.Post(callback, state);
+                }
             }
         }
 
