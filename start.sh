@@ -2,9 +2,9 @@
 # Starts AddonsDuck under Mono against the addons service stand-in (stubs/AddonsService) on 127.0.0.1.
 set -euo pipefail
 cd "$(dirname "$0")"
-app=src/prototypes/wow_addons-main/src/AddonsDuck/bin/Debug/net48
+app=src/AddonsDuck/bin/Debug/net48
 stub=stubs/AddonsService/bin/Debug/net48
-dotnet build -v q -nologo src/prototypes/wow_addons-main/src/AddonsDuck >/dev/null
+dotnet build -v q -nologo src/AddonsDuck >/dev/null
 dotnet build -v q -nologo stubs/AddonsService >/dev/null
 
 # the stand-in prints its address on its first line
