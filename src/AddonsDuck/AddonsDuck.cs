@@ -76,7 +76,7 @@ namespace AddonsDuck
         /// <summary>
         /// The scan local addons
         /// </summary>
-        private string sacnlocal = "0";
+        private string scanlocal = "0";
 
         #endregion
 
@@ -374,7 +374,7 @@ namespace AddonsDuck
             this.txt_wowpath.Text = System.Configuration.ConfigurationManager.AppSettings["wowPath"].ToString();
             this.addonPath = System.Configuration.ConfigurationManager.AppSettings["addonPath"].ToString();
             this.autounzip = System.Configuration.ConfigurationManager.AppSettings["autounzip"].ToString();
-            this.sacnlocal = System.Configuration.ConfigurationManager.AppSettings["scanlocal"].ToString();
+            this.scanlocal = System.Configuration.ConfigurationManager.AppSettings["scanlocal"].ToString();
             progress = new Progress<int>(progressValue =>
                 this.progressBarWebrequest.Value = progressValue);
             cbb_gameVersionFlavor.SelectedItem = "wow_classic";
