@@ -12,7 +12,7 @@ namespace AddonsDuck
         private System.Windows.Forms.DataGridView grid_addons;
         private ToolStrip toolStripTop;
         private System.Windows.Forms.ToolStripButton btn_choicewowPath;
-        private System.Windows.Forms.StatusStrip statusStripBoot;
+        private System.Windows.Forms.StatusStrip statusStripBottom;
         private System.Windows.Forms.ToolStripProgressBar tls_progressbar;
         private System.Windows.Forms.ToolStripStatusLabel tls_lable;
         private System.Windows.Forms.ToolStripStatusLabel txt_wowpath;
@@ -68,7 +68,7 @@ namespace AddonsDuck
             this.btn_choicewowPath = new System.Windows.Forms.ToolStripButton();
             this.cbb_gameVersionFlavor = new System.Windows.Forms.ToolStripComboBox();
             this.txt_searchfilter = new System.Windows.Forms.ToolStripTextBox();
-            this.statusStripBoot = new System.Windows.Forms.StatusStrip();
+            this.statusStripBottom = new System.Windows.Forms.StatusStrip();
             this.txt_wowpath = new System.Windows.Forms.ToolStripStatusLabel();
             this.tls_lable = new System.Windows.Forms.ToolStripStatusLabel();
             this.tls_progressbar = new System.Windows.Forms.ToolStripProgressBar();
@@ -94,7 +94,7 @@ namespace AddonsDuck
             this.iconurl = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.grid_addons)).BeginInit();
             this.toolStripTop.SuspendLayout();
-            this.statusStripBoot.SuspendLayout();
+            this.statusStripBottom.SuspendLayout();
             this.toolStripAddons.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -174,19 +174,19 @@ namespace AddonsDuck
             this.txt_searchfilter.Size = new System.Drawing.Size(200, 45);
             this.txt_searchfilter.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txt_searchfilter_KeyPress);
             // 
-            // statusStripBoot
+            // statusStripBottom
             // 
-            this.statusStripBoot.ImageScalingSize = new System.Drawing.Size(24, 24);
-            this.statusStripBoot.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statusStripBottom.ImageScalingSize = new System.Drawing.Size(24, 24);
+            this.statusStripBottom.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.txt_wowpath,
             this.tls_lable,
             this.tls_progressbar});
-            this.statusStripBoot.Location = new System.Drawing.Point(0, 653);
-            this.statusStripBoot.Name = "statusStripBoot";
-            this.statusStripBoot.Size = new System.Drawing.Size(1178, 31);
-            this.statusStripBoot.SizingGrip = false;
-            this.statusStripBoot.TabIndex = 12;
-            this.statusStripBoot.Text = "statusStrip1";
+            this.statusStripBottom.Location = new System.Drawing.Point(0, 653);
+            this.statusStripBottom.Name = "statusStripBottom";
+            this.statusStripBottom.Size = new System.Drawing.Size(1178, 31);
+            this.statusStripBottom.SizingGrip = false;
+            this.statusStripBottom.TabIndex = 12;
+            this.statusStripBottom.Text = "statusStrip1";
             // 
             // txt_wowpath
             // 
@@ -423,7 +423,7 @@ namespace AddonsDuck
             this.Controls.Add(this.progressBarWebrequest);
             this.Controls.Add(this.toolStripAddons);
             this.Controls.Add(this.treeViewCategory);
-            this.Controls.Add(this.statusStripBoot);
+            this.Controls.Add(this.statusStripBottom);
             this.Controls.Add(this.toolStripTop);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "AddonsDuck";
@@ -432,8 +432,8 @@ namespace AddonsDuck
             ((System.ComponentModel.ISupportInitialize)(this.grid_addons)).EndInit();
             this.toolStripTop.ResumeLayout(false);
             this.toolStripTop.PerformLayout();
-            this.statusStripBoot.ResumeLayout(false);
-            this.statusStripBoot.PerformLayout();
+            this.statusStripBottom.ResumeLayout(false);
+            this.statusStripBottom.PerformLayout();
             this.toolStripAddons.ResumeLayout(false);
             this.toolStripAddons.PerformLayout();
             this.ResumeLayout(false);
