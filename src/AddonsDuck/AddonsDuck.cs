@@ -144,13 +144,7 @@ namespace AddonsDuck
         /// <returns>A bool.</returns>
         private bool IsZipExist(string zipPath, string zipname)
         {
-            var flag = false;
-            if (System.IO.File.Exists(zipPath + zipname))
-            {
-                flag = true;
-            }
-
-            return flag;
+            return System.IO.File.Exists(zipPath + zipname);
         }
 
         /// <summary>
@@ -262,10 +256,8 @@ namespace AddonsDuck
             }
 
             DirectoryInfo directory = new DirectoryInfo(addonPath);
-            var dirs = directory.GetDirectories();
-            for (int i = 0; i < dirs.Length; i++)
+            foreach (var dir in directory.GetDirectories())
             {
-                var dir = dirs[i];
                 foreach (var addon in _addonsDisplay)
                 {
                     if (addon.modules.FindIndex(x => x.foldername.ToUpper() == dir.Name.ToUpper()) >= 0)
@@ -388,21 +380,18 @@ namespace AddonsDuck
         /// <returns>A string.</returns>
         private string FormatNum(decimal longnum)
         {
-            string str;
             if (longnum > 1000000)
             {
-                str = (System.Math.Round((longnum / 1000000), 1) + "M");
+                return System.Math.Round(longnum / 1000000, 1) + "M";
             }
             else if (longnum > 1000)
             {
-                str = (System.Math.Round((longnum / 1000), 1) + "K");
+                return System.Math.Round(longnum / 1000, 1) + "K";
             }
             else
             {
-                str = longnum.ToString();
+                return longnum.ToString();
             }
-
-            return str;
         }
 
         private void Unzip(string fileName, string targetFolder, ToolStripProgressBar prog, ToolStripLabel lable)
@@ -464,8 +453,7 @@ namespace AddonsDuck
         /// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
         private async void btn_nextpage_Click(object sender, EventArgs e)
         {
-            var _index = index + pagesize;
-            jsonAddons = await AddonSearch(categoryid, _index, gameVersionFlavor, pagesize);
+            jsonAddons = await AddonSearch(categoryid, index + pagesize, gameVersionFlavor, pagesize);
             if (String.IsNullOrEmpty(jsonAddons))
             {
                 return;
@@ -488,8 +476,7 @@ namespace AddonsDuck
                 return;
             }
 
-            var _index = index - pagesize;
-            jsonAddons = await AddonSearch(categoryid, _index, gameVersionFlavor, pagesize);
+            jsonAddons = await AddonSearch(categoryid, index - pagesize, gameVersionFlavor, pagesize);
             if (String.IsNullOrEmpty(jsonAddons))
             {
                 return;
@@ -512,8 +499,7 @@ namespace AddonsDuck
                 {
                     if (System.IO.File.Exists("icons/" + addonId))
                     {
-                        Image source = Image.FromFile("icons/" + addonId);
-                        row.Cells["icon"].Value = source;
+                        row.Cells["icon"].Value = Image.FromFile("icons/" + addonId);
                     }
                     else
                     {
