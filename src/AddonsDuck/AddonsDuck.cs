@@ -320,7 +320,7 @@ namespace AddonsDuck
                 Stream so = new FileStream(path + filename + ".part", FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     totalDownloadedByte = osize + totalDownloadedByte;
@@ -331,7 +331,7 @@ namespace AddonsDuck
                         prog.Value = (int)totalDownloadedByte;
                     }
 
-                    osize = st.Read(by, 0, (int)by.Length);
+                    osize = st.Read(by, 0, by.Length);
 
                     double percent = Math.Floor((float)totalDownloadedByte / (float)totalBytes * 100);
                     lable.Text = filename + "下载进度" + percent + "%";
