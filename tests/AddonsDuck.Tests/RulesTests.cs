@@ -89,7 +89,7 @@ namespace AddonsDuck.Tests
                 var second = DateTime.Now.AddSeconds(1);
                 DuckSession.PumpUntil(() => DateTime.Now > second, "a second");
                 Assert.Equal(0, duck.Field<int>("index"));
-                Assert.Equal(JobTests.FirstClassicPage, duck.Names);
+                Assert.Equal(FormTests.FirstClassicPage, duck.Names);
             }
         }
 
@@ -99,7 +99,7 @@ namespace AddonsDuck.Tests
             using (var duck = new DuckSession(game => Directory.Delete(Path.Combine(game, "_classic_"), true)))
             {
                 Assert.Equal(new[] { "本地插件扫描失败，请设置正确的wow路径" }, duck.Messages);
-                Assert.Equal(JobTests.FirstClassicPage, duck.Names);
+                Assert.Equal(FormTests.FirstClassicPage, duck.Names);
             }
         }
     }

@@ -13,9 +13,9 @@ using Xunit;
 namespace AddonsDuck.Tests
 {
     /// <summary>
-    /// One test a job of the form, each through its own handlers against the addons service stand-in.
+    /// What a user does with the form, each through its own handlers against the addons service stand-in.
     /// </summary>
-    public class JobTests
+    public class FormTests
     {
         internal static readonly string[] FirstClassicPage =
         {
