@@ -703,7 +703,7 @@ namespace AddonsDuck
         {
             if ((e.Error == null) && (!e.Cancelled))
             {
-                DownloadIcon(e.Result, int.Parse((string)e.UserState));
+                SaveIcon(e.Result, int.Parse((string)e.UserState));
                 foreach (DataGridViewRow row in grid_addons.Rows)
                 {
                     if (row.Cells["id"].Value.ToString() == (string)e.UserState)
@@ -714,7 +714,7 @@ namespace AddonsDuck
             }
 
         }
-        private void DownloadIcon(byte[] imagebyte, int addonid)
+        private void SaveIcon(byte[] imagebyte, int addonid)
         {
             Image image = Image.FromStream(new MemoryStream(imagebyte));
             if (!Directory.Exists("icons"))
